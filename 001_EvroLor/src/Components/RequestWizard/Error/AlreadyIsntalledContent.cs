@@ -1,0 +1,106 @@
+#region Using directives
+
+using System;
+
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+
+using EvroLor.Resource;
+using ElmerioCertMgr;
+using ObdeNia;
+using EvroLor.Components.RequestWizard.ConnectionWizard;
+using EvroLor.ControlTemplate;
+using ObdeNia.wizard;
+#endregion
+
+namespace EvroLor.Components.RequestWizard.Error {
+	/// <summary>
+	/// Informational screen only. It has no observer hooks, so it triggers no processing.
+	/// </summary>
+	public class AlreadyIsntalledContent : BaseComponent {
+		private System.ComponentModel.IContainer components;
+        private EvroLor.ControlTemplate.AdvRichTextBox alreadyIsntalled_text;
+
+		public AlreadyIsntalledContent() {
+			// This call is required by the Windows.Forms Designer.
+			InitializeComponent();
+		}
+		#region Setters
+		/// <summary>
+		/// The message is followed by a blank line and the support text.
+		/// </summary>
+		public override void LoadLengage()
+		{
+            alreadyIsntalled_text.Text = EvroLor.Resource.StringResources.alreadyIsntalled_text;
+			alreadyIsntalled_text.Text +="\r\n\r\n";
+			alreadyIsntalled_text.Text += EvroLor.Resource.StringResources.tallaro_tecnical_support;
+		}
+		#endregion
+
+		/// <summary>
+		/// Centers the 703x180 text in the 783x446 component, giving x = 40 and y = 133.
+		/// </summary>
+		protected override void OnLoad(EventArgs e) {
+			base.OnLoad (e);
+			Size size = alreadyIsntalled_text.Size;
+			int x = (this.Width - size.Width)/2;
+			int y = (this.Height - size.Height)/2;
+			alreadyIsntalled_text.Location = new Point(x,y);
+			alreadyIsntalled_text.BackColor = this.BackColor;
+			EvroLor.ControlTemplate.Utility.Justify(alreadyIsntalled_text);
+		}
+
+		/// <summary> 
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Component Designer generated code
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.alreadyIsntalled_text = new EvroLor.ControlTemplate.AdvRichTextBox();
+			this.SuspendLayout();
+			// 
+			// alreadyIsntalled_text
+			// 
+			this.alreadyIsntalled_text.Location = new System.Drawing.Point(0, 0);
+			this.alreadyIsntalled_text.Name = "alreadyIsntalled_text";
+			this.alreadyIsntalled_text.SelectionAlignment = EvroLor.ControlTemplate.TextAlign.Justify;
+			this.alreadyIsntalled_text.Size = new System.Drawing.Size(703, 180);
+			this.alreadyIsntalled_text.TabIndex = 0;
+			this.alreadyIsntalled_text.Text = "alreadyIsntalled_text";
+			this.alreadyIsntalled_text.Font = EvroLor.ControlTemplate.Utility.ParagraphFont();
+			this.alreadyIsntalled_text.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
+			this.alreadyIsntalled_text.ReadOnly = true;
+			this.alreadyIsntalled_text.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			// 
+			// AlreadyIsntalledContent
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.Controls.Add(this.alreadyIsntalled_text);
+			this.Name = "AlreadyIsntalledContent";
+			this.Size = new System.Drawing.Size(783, 446);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+	}
+}
