@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using ObdeNia.logger;
+using ObdeNia.regitry;
+using SytaTo.Configuration;
+using Xunit;
+
+namespace Security.Tests {
+    [Collection("registry")]
+    public class ConfigTests {
+        public ConfigTests() {
+            TestEnvironment.Ensure();
+        }
+
+        [Fact]
+        public void InitSeedsSettingsOnceAndTheLoggerReadsThem() {
+            Config.Instance.Init();
+            Assert.Equal("https://pki.service.example/pki/PKIServices?wsdl", Config.Instance.TallaroServerWSDL);
+            var logger = Config.Instance.LoggerConfig;
+            Assert.Equal("debug", logger["default_level"]);
+            Assert.Equal(@"%APPDATA%\Tallaro\Cliente PKI\app.log", logger["default_file"]);
+
+            RegistryController.Instance.Write("Tallaro PKI Client", "Service Endpoint", "http://127.0.0.1:1/changed?wsdl");
+            Config.Instance.Init();
+            Assert.Equal("http://127.0.0.1:1/changed?wsdl", Config.Instance.TallaroServerWSDL);
+
+            Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "Tallaro", "Cliente PKI"));
+            LoggerFactory.Instance.Configure(logger);
+            LoggerFactory.Instance.GetLogger(typeof(ConfigTests)).Debug("configured");
+            string log = Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "Tallaro", "Cliente PKI", "app.log");
+            Assert.Contains("] DEBUG [Security.Tests.ConfigTests] ", File.ReadAllText(log));
+        }
+    }
+}
