@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 using ObdeNia.logger;
 using ObdeNia.regitry;
 using SytaTo.Configuration;
@@ -14,6 +15,7 @@ namespace Security.Tests {
 
         [Fact]
         public void InitSeedsSettingsOnceAndTheLoggerReadsThem() {
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Elmerio\Tallaro PKI Client", false);
             Config.Instance.Init();
             Assert.Equal("https://pki.service.example/pki/PKIServices?wsdl", Config.Instance.TallaroServerWSDL);
             var logger = Config.Instance.LoggerConfig;
