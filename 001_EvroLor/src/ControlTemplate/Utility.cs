@@ -135,7 +135,9 @@ namespace EvroLor.ControlTemplate
                 IntPtr fontPtr = Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0);
                 fontCollection = new PrivateFontCollection();
                 fontCollection.AddMemoryFont(fontPtr, buffer.Length);
-                return fontCollection.Families[0];
+                // Mono's libgdiplus can't measure a font of a private collection, so the family of the
+                // same name installed on the machine (Debian's font packages) is the one used.
+                return new FontFamily(fontCollection.Families[0].Name);
             }
             finally
             {

@@ -14,7 +14,7 @@ using System.Windows.Forms;
 using ElmerioCertMgr.Exception;
 using EvroLor.ControlTemplate;
 using System.Security.Cryptography.X509Certificates;
-using ElmerioCertMgr.Providers;
+using X509KeyUsageFlags = CERTENROLLLib.X509KeyUsageFlags;
 using Label = EvroLor.ControlTemplate.Label;
 using ComboBox = EvroLor.ControlTemplate.ComboBox;
 

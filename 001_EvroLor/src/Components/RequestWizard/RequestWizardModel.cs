@@ -20,6 +20,7 @@ namespace EvroLor.Components.RequestWizard
         private CertificateRequest certificateRequest = null;
         private Dictionary<String, CryptoProvider> enableProviders = null;
         private System.Security.Cryptography.X509Certificates.X509Certificate2 certificate = null;
+        private ProviderInfo selectProvider = null;
 
         private RequestWizardModel()
         {

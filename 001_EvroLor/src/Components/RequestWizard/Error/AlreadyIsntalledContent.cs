@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using EvroLor.Resource;
 using ElmerioCertMgr;
 using ObdeNia;
-using EvroLor.Components.RequestWizard.ConnectionWizard;
 using EvroLor.ControlTemplate;
 using ObdeNia.wizard;
 #endregion

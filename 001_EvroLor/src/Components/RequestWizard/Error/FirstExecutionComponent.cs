@@ -14,7 +14,7 @@ namespace EvroLor.Components.RequestWizard.Error
 	/// <summary>
 	/// Summary description for FirstExecutionComponent.
 	/// </summary>
-	public class FirstExecutionComponent : EvroLor.Components.RequestWizard.BaseComponent
+	public class FirstExecutionComponent : EvroLor.Components.BaseComponent
 	{
 		/// <summary>
 		/// Required designer variable.

@@ -1,0 +1,77 @@
+using System.Drawing;
+using System.Windows.Forms;
+using EvroLor.Components;
+using EvroLor.Components.Utilities;
+using EvroLor.Resource;
+using ObdeNia.wizard;
+
+namespace EvroLor
+{
+    /// <summary>
+    /// The main window: it shows one page at a time and, while a step processes, the lock screen.
+    /// </summary>
+    public class MainForm : Form
+    {
+        public MainForm()
+        {
+            AutoScaleMode = AutoScaleMode.None;
+            BackColor = Color.White;
+            ClientSize = new Size(783, 565);
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            MaximizeBox = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = StringResources.global_title;
+            ComponentsController.Instance.Window = this;
+            ComponentsController.Instance.ShowWelcomePage();
+        }
+
+        internal void UpdateContent(BaseComponent content)
+        {
+            SuspendLayout();
+            Controls.Clear();
+            Controls.Add(content);
+            ResumeLayout();
+        }
+
+        /// <summary>
+        /// Shows the lock screen unless it is open already; says whether it showed it.
+        /// </summary>
+        internal bool StartLockScreen(Processiong lockScreen)
+        {
+            if (ComponentsController.Instance.CheckOpened(lockScreen))
+            {
+                return false;
+            }
+            lockScreen.Show(this);
+            lockScreen.Refresh();
+            return true;
+        }
+
+        internal void EndLockScreen(Processiong lockScreen)
+        {
+            lockScreen.Hide();
+        }
+
+        /// <summary>
+        /// Validates and processes the step while the lock screen shows.
+        /// </summary>
+        internal void LockScreenWaitToProcessing(Processiong lockScreen, WizardProcessObserver handler)
+        {
+            bool isWaiting = StartLockScreen(lockScreen);
+            try
+            {
+                if (handler.Validate())
+                {
+                    handler.Process();
+                }
+            }
+            finally
+            {
+                if (isWaiting)
+                {
+                    EndLockScreen(lockScreen);
+                }
+            }
+        }
+    }
+}
