@@ -34,19 +34,24 @@ namespace EvroLor
         }
 
         /// <summary>
-        /// Shows the lock screen unless it is open already; says whether it showed it.
+        /// Shows the lock screen unless it is open and showing already; says whether it showed it. It is
+        /// drawn before the step processes, as the step holds the window's thread.
         /// </summary>
         internal bool StartLockScreen(Processiong lockScreen)
         {
-            if (ComponentsController.Instance.CheckOpened(lockScreen))
+            if (lockScreen.Visible && ComponentsController.Instance.CheckOpened(lockScreen))
             {
                 return false;
             }
             lockScreen.Show(this);
+            Application.DoEvents();
             lockScreen.Refresh();
             return true;
         }
 
+        /// <summary>
+        /// Hides the lock screen: it is shown again on the next step.
+        /// </summary>
         internal void EndLockScreen(Processiong lockScreen)
         {
             lockScreen.Hide();
