@@ -23,7 +23,7 @@ namespace Security.Tests {
     [Collection("registry")]
     public class CertificateManagerTests {
         internal const string PROVIDER = "Microsoft Enhanced Cryptographic Provider v1.0";
-        private static readonly AsymmetricCipherKeyPair CA_KEYS = NewKeys();
+        internal static readonly AsymmetricCipherKeyPair CA_KEYS = NewKeys();
 
         public CertificateManagerTests() {
             RegisterProvider(PROVIDER, "rsaenh.dll");
@@ -74,7 +74,7 @@ namespace Security.Tests {
             return new X509Certificate2(generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", CA_KEYS.Private)).GetEncoded());
         }
 
-        private static bool InStore(StoreName name, X509Certificate2 certificate) {
+        internal static bool InStore(StoreName name, X509Certificate2 certificate) {
             using (var store = new X509Store(name, StoreLocation.CurrentUser)) {
                 store.Open(OpenFlags.ReadOnly);
                 return store.Certificates.Find(X509FindType.FindByThumbprint, certificate.Thumbprint, false).Count > 0;

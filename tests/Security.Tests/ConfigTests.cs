@@ -26,10 +26,10 @@ namespace Security.Tests {
             Config.Instance.Init();
             Assert.Equal("http://127.0.0.1:1/changed?wsdl", Config.Instance.TallaroServerWSDL);
 
-            Directory.CreateDirectory(Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "Tallaro", "Cliente PKI"));
-            LoggerFactory.Instance.Configure(logger);
+            RegistryController.Instance.Write(@"Tallaro PKI Client\logger", "default_file", @"%APPDATA%\Tallaro\Cliente PKI\config.log");
+            LoggerFactory.Instance.Configure(Config.Instance.LoggerConfig);
             LoggerFactory.Instance.GetLogger(typeof(ConfigTests)).Debug("configured");
-            string log = Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "Tallaro", "Cliente PKI", "app.log");
+            string log = Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "Tallaro", "Cliente PKI", "config.log");
             Assert.Contains("] DEBUG [Security.Tests.ConfigTests] ", File.ReadAllText(log));
         }
     }

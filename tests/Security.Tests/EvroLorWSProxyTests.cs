@@ -21,7 +21,7 @@ namespace Security.Tests {
             PKIServicesStandIn.PointAt(service.Endpoint + "?wsdl");
         }
 
-        private static string Pkcs10(string subject) {
+        internal static string Pkcs10(string subject) {
             var generator = new RsaKeyPairGenerator();
             generator.Init(new RsaKeyGenerationParameters(Org.BouncyCastle.Math.BigInteger.ValueOf(65537), new SecureRandom(), 2048, 80));
             var keys = generator.GenerateKeyPair();

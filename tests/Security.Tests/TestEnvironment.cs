@@ -15,7 +15,7 @@ namespace Security.Tests {
                 Directory.CreateDirectory(dir);
                 Environment.SetEnvironmentVariable(name, dir);
             }
-            Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
+            Directory.CreateDirectory(Path.Combine(Root, "APPDATA", "Tallaro", "Cliente PKI"));
         }
 
         internal static void Ensure() {
