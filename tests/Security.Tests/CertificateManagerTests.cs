@@ -45,7 +45,7 @@ namespace Security.Tests {
             }
         }
 
-        private static AsymmetricCipherKeyPair NewKeys() {
+        internal static AsymmetricCipherKeyPair NewKeys() {
             var generator = new RsaKeyPairGenerator();
             generator.Init(new RsaKeyGenerationParameters(BigInteger.ValueOf(65537), new SecureRandom(), 2048, 80));
             return generator.GenerateKeyPair();

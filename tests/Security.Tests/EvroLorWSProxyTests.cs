@@ -4,10 +4,7 @@ using System.Linq;
 using EvroLorWSProxy.dataType;
 using EvroLorWSProxy.exception;
 using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
 using Xunit;
 using Proxy = EvroLorProxy.proxy.EvroLorWSProxy;
 
@@ -22,9 +19,7 @@ namespace Security.Tests {
         }
 
         internal static string Pkcs10(string subject) {
-            var generator = new RsaKeyPairGenerator();
-            generator.Init(new RsaKeyGenerationParameters(Org.BouncyCastle.Math.BigInteger.ValueOf(65537), new SecureRandom(), 2048, 80));
-            var keys = generator.GenerateKeyPair();
+            var keys = CertificateManagerTests.NewKeys();
             return Convert.ToBase64String(new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name(subject), keys.Public, new Org.BouncyCastle.Asn1.DerSet(), keys.Private).GetEncoded());
         }
 
