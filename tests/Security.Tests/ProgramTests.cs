@@ -94,6 +94,8 @@ namespace Security.Tests {
                 Assert.IsType<RequestIDContent>(StepPage(window));
                 Assert.True(Find<LabelTitle>(window, "label_title_step_getRequest").Visible);
                 Assert.False(Find<LabelTitle>(window, "label_title_step_reviewData").Visible);
+                var support = (AdvRichTextBox)Find<AdvRichTextBox>(window, "input_support_text").Controls[0];
+                Assert.Equal(0, support.GetLineFromCharIndex(support.TextLength - 1));
                 window.Close();
             });
         }
@@ -130,6 +132,11 @@ namespace Security.Tests {
                 Assert.Equal("Carlos", rows[StringResources.request_middleName]);
                 Assert.Equal(9, rows.Count);
                 Assert.False(rows.ContainsKey(StringResources.request_phone));
+                var page = (ScrollableControl)StepPage(window);
+                Control last = Find<Panel>(window, "panel").Controls[rows.Count - 1];
+                Func<int> lastRowBottom = () => page.RectangleToClient(last.RectangleToScreen(last.ClientRectangle)).Bottom;
+                page.AutoScrollPosition = new System.Drawing.Point(0, lastRowBottom());
+                Assert.InRange(lastRowBottom(), 1, page.ClientSize.Height);
                 Find<Button>(window, "btn_previous").PerformClick();
                 Assert.Equal(RequestWizardSteps.INPUT_REQUEST_ID, Step);
                 window.Close();

@@ -38,5 +38,16 @@ namespace EvroLor.ControlTemplate
         {
             Utility.Justify(this);
         }
+
+        /// <summary>
+        /// Mono keeps the text wrapped at a width the box had before its window was made: turning WordWrap off
+        /// and on wraps it again at the box's own width.
+        /// </summary>
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            WordWrap = !WordWrap;
+            WordWrap = !WordWrap;
+        }
     }
 }

@@ -296,6 +296,7 @@ namespace EvroLor.Components.RequestWizard
             Wizard.Content_wizard.Controls.Clear();
             Wizard.Content_wizard.Controls.Add(this.CurrentComponent);
             Wizard.ResumeLayout(false);
+            this.CurrentComponent.PerformLayout();
 
             this.CurrentComponent.Focus();
         }
