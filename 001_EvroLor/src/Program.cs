@@ -56,7 +56,7 @@ namespace EvroLor
             Exception Ex = e.ExceptionObject as Exception;
             LOGGER.Error(Ex.Message, Ex);
             ShowExceptionDetails(Ex);
-            Thread.CurrentThread.Suspend();
+            Environment.Exit(1);
         }
 
         private static void ShowExceptionDetails(Exception Ex)

@@ -276,6 +276,7 @@ namespace Security.Tests {
         [Fact]
         public void TheFileNameIsTheSubjectsCommonName() {
             Run(() => {
+                Start().Close();
                 MethodInfo fileName = typeof(SuccessContent).GetMethod("GetFileName", BindingFlags.NonPublic | BindingFlags.Instance);
                 var page = new SuccessContent();
                 Func<string, string> nameFor = subject => (string)fileName.Invoke(page,
@@ -283,6 +284,8 @@ namespace Security.Tests {
                 Assert.Equal("Juan_Carlos_Pereira_Silva", nameFor("CN=Juan Carlos Pereira Silva, SERIALNUMBER=DNI12345678, C=UY"));
                 Assert.Equal("CN_Solo_Nombre", nameFor("CN=Solo Nombre"));
                 Assert.Equal("O_Ejemplo_S_A___C_UY", nameFor("O=Ejemplo S.A., C=UY"));
+                Assert.Equal("Ana_Gomez", nameFor("CN=Ana Gomez, OU=Ventas, OU=Compras, C=UY"));
+                Assert.Equal("Ana_Gomez", nameFor("CN=Ana Gomez, O=\"Ejemplo, S.A.\", C=UY"));
             });
         }
     }

@@ -47,6 +47,13 @@ namespace EvroLor.ControlTemplate
         private static FontFamily OXYGEN_FONT = null;
         private static FontFamily FONT_AWESOME = null;
         private static FontFamily CALIBRI_FONT = null;
+        /// <summary>
+        /// Each family's private collection is kept as long as the family, so it is never
+        /// finalized under it.
+        /// </summary>
+        private static PrivateFontCollection OXYGEN_FONT_COLLECTION;
+        private static PrivateFontCollection FONT_AWESOME_COLLECTION;
+        private static PrivateFontCollection CALIBRI_FONT_COLLECTION;
 
         public static Color BtnControlsBackgroundColor() { return BTN_CONTROLS_BACKGROUND_COLOR.Value; }
         public static Color BtnControlsDisableBackgroundColor() { return BTN_CONTROLS_DISABLE_BACKGROUND_COLOR.Value; }
@@ -75,10 +82,7 @@ namespace EvroLor.ControlTemplate
                 // stream is null and LoadFontFamily fails on stream.Length.
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("EvroLor.Fonts.oxygen.Oxygen-Regular.ttf"))
                 {
-                    // The collection is not kept here, so only the returned family refers to it
-                    // after this call.
-                    PrivateFontCollection fontCollection;
-                    OXYGEN_FONT = LoadFontFamily(stream, out fontCollection);
+                    OXYGEN_FONT = LoadFontFamily(stream, out OXYGEN_FONT_COLLECTION);
                 }
             }
             return new Font(OXYGEN_FONT, size, FontStyle.Regular);
@@ -89,8 +93,7 @@ namespace EvroLor.ControlTemplate
             {
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("EvroLor.Fonts.FontAwesome.fontawesome-webfont.ttf"))
                 {
-                    PrivateFontCollection fontCollection;
-                    FONT_AWESOME = LoadFontFamily(stream, out fontCollection);
+                    FONT_AWESOME = LoadFontFamily(stream, out FONT_AWESOME_COLLECTION);
                 }
             }
             return new Font(FONT_AWESOME, size, FontStyle.Regular);
@@ -102,8 +105,7 @@ namespace EvroLor.ControlTemplate
             {
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("EvroLor.Fonts.Calibri.Calibri.ttf"))
                 {
-                    PrivateFontCollection fontCollection;
-                    CALIBRI_FONT = LoadFontFamily(stream, out fontCollection);
+                    CALIBRI_FONT = LoadFontFamily(stream, out CALIBRI_FONT_COLLECTION);
                 }
             }
             return new Font(CALIBRI_FONT, size, fontStyle);
@@ -192,7 +194,7 @@ namespace EvroLor.ControlTemplate
         /// </summary>
         internal static SizeF TextSize(string text, Font font)
         {
-            Bitmap bmp = new Bitmap(1, 1);
+            using (Bitmap bmp = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 return g.MeasureString(text, font);

@@ -318,8 +318,8 @@ namespace EvroLor.Components.RequestWizard
             {
                 try
                 {
-                    LOGGER.Info("Get certificate for request:" + model.RequestId);
-                    System.Security.Cryptography.X509Certificates.X509Certificate2 cert = proxyWS.GetCertificate(model.RequestId);
+                    LOGGER.Info("Get certificate for request:" + requestId);
+                    System.Security.Cryptography.X509Certificates.X509Certificate2 cert = proxyWS.GetCertificate(requestId);
                     String strCert = cm.CertificateToPEM(cert);
                     LOGGER.Info($"Installing certificate responce.");
                     cm.InstallResponse(strCert, InstallResponseRestrictionFlags.AllowUntrustedCertificate, EncodingType.XCN_CRYPT_STRING_BASE64_ANY);

@@ -104,7 +104,9 @@ namespace EvroLor.Components.RequestWizard
 		private void CreateOutputLabelAndValues()
         {
 			var collections = PanelData.Controls;
-			// Rows from the previous request are cleared before the new ones are stacked.
+			// Rows from the previous request are disposed and cleared before the new ones are stacked.
+			foreach (Control row in collections.Cast<Control>().ToList())
+				row.Dispose();
 			collections.Clear();
 
 			var margin = new Padding(0, 10, 0, 0);

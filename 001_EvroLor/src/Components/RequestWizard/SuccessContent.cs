@@ -81,7 +81,7 @@ namespace EvroLor.Components.RequestWizard
             X509Certificate2 certificate = RequestWizardModel.Instance.Certificate;
             string name = GetFileName(certificate); 
 
-            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            using SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.FileName = name;
             saveFileDialog.AddExtension = true;
             saveFileDialog.CheckFileExists = false;
@@ -93,7 +93,7 @@ namespace EvroLor.Components.RequestWizard
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 string downloadDirectory = Path.GetDirectoryName(saveFileDialog.FileName);
-                PasswordProtect passwordProtectDialog = new PasswordProtect();
+                using PasswordProtect passwordProtectDialog = new PasswordProtect();
                 if (passwordProtectDialog.ShowDialog() == DialogResult.OK)
                 {
                     // The PFX is built from GetCertificateAndKey, not from the model certificate
@@ -130,10 +130,11 @@ namespace EvroLor.Components.RequestWizard
             if (attributesArray.Length > 1)
             {
                 // Keys are trimmed and upper-cased so " cn" matches "CN". Values keep their
-                // spaces. A repeated attribute name makes ToDictionary throw.
-                attributesMap = attributesArray.ToDictionary(
-                    x => x.Split('=')[0].Trim().ToUpper(),
-                    x => x.Split('=')[1]
+                // spaces. A repeated attribute name keeps its first value, and a piece with no
+                // '=', such as the rest of a quoted value split at its comma, is skipped.
+                attributesMap = attributesArray.Where(x => x.Contains("=")).GroupBy(x => x.Split('=')[0].Trim().ToUpper()).ToDictionary(
+                    x => x.Key,
+                    x => x.First().Split('=')[1]
                 );
             }
             LOGGER.Info("Attributes in directory:");

@@ -68,7 +68,7 @@ namespace EvroLor.Components.RequestWizard.Utilities
 		/// Every child of buttonsContent must be a ControlsButton, or the foreach cast throws.
 		/// </summary>
 		private void positionButtons() {
-			Size size_form = this.Size;
+			Size size_form = this.ClientSize;
 			int width=0;
 			int height=0;
 			// Width adds up each button plus its left and right padding. Height is overwritten
@@ -83,10 +83,10 @@ namespace EvroLor.Components.RequestWizard.Utilities
 				height += control.Padding.Bottom;
 			}
 			buttonsContent.Size = new Size(width, height);
-			// Centers on the outer form size, borders included. Two 100-pixel buttons with no
-			// padding give a 200-wide panel, so x = (Size.Width - 200) / 2.
+			// Centers on the client area, borders and title bar excluded. Two 100-pixel buttons with no
+			// padding give a 200-wide panel, so x = (ClientSize.Width - 200) / 2.
 			int x = (size_form.Width-buttonsContent.Size.Width) / 2;
-			// Leaves 20 pixels between the panel bottom and the outer bottom edge.
+			// Leaves 20 pixels between the panel bottom and the client area's bottom edge.
 			int y = size_form.Height - buttonsContent.Size.Height - 20;
 			buttonsContent.Location = new Point(x,y);
 		}
