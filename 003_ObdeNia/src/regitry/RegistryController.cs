@@ -57,6 +57,7 @@ namespace ObdeNia.regitry {
             // GetValue returns null for a missing value name, so an absent property and an
             // unreadable one both surface as KeyRegistryNotFoundException.
             object registryValue = registry.GetValue(keyName);
+            registry.Close();
             if (registryValue == null) {
                 throw new KeyRegistryNotFoundException();
             }
@@ -92,6 +93,7 @@ namespace ObdeNia.regitry {
                     properties[valueName] = registryValue.ToString();
                 }
             }
+            registry.Close();
             return properties;
         }
 
@@ -115,6 +117,7 @@ namespace ObdeNia.regitry {
             // A string value is stored as a registry string, replacing any earlier value of the
             // same name.
             registry.SetValue(keyName, value);
+            registry.Close();
         }
 
         /// <summary>
@@ -126,7 +129,9 @@ namespace ObdeNia.regitry {
         public bool ExistAppBaseRegister(string appBase, RegistryKey registerBase = null) {
             registerBase = registerBase == null ? Registry.LocalMachine : registerBase;
             string key = BASE_KEY + @"\" + appBase;
-            return registerBase.OpenSubKey(key) != null;
+            RegistryKey registry = registerBase.OpenSubKey(key);
+            registry?.Close();
+            return registry != null;
         }
 
         /// <summary>
@@ -139,7 +144,7 @@ namespace ObdeNia.regitry {
             string key = BASE_KEY + @"\" + appBase;
             // CreateSubKey also opens an existing key, so calling this for an existing base leaves
             // it as it is.
-            registerBase.CreateSubKey(key);
+            registerBase.CreateSubKey(key)?.Close();
         }
 
     }
