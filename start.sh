@@ -22,7 +22,7 @@ read -r started <&"${pki[0]}" && echo "$started"
 
 export MONO_IOMAP=all MONO_REGISTRY_PATH="$run/registry" XDG_CONFIG_HOME="$run/config" APPDATA="$run/appdata"
 if [ -n "${DISPLAY:-}" ]; then
-  mono 001_EvroLor/src/bin/Debug/net48/EvroLor.exe
+  mono EvroLor/src/bin/Debug/net48/EvroLor.exe
 else
-  xvfb-run -a mono 001_EvroLor/src/bin/Debug/net48/EvroLor.exe
+  xvfb-run -a mono EvroLor/src/bin/Debug/net48/EvroLor.exe
 fi
