@@ -10,7 +10,7 @@ namespace EvroLor.Components
         /// <summary>
         /// Called on every page switch; override to refresh the page's text.
         /// </summary>
-        public virtual void LoadLengage()
+        public virtual void LoadLanguage()
         {
         }
     }

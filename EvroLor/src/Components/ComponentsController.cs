@@ -162,7 +162,7 @@ namespace EvroLor.Components
         private void UpdateWindowContent(BaseComponent content)
         {
             CurrentComponent = content;
-            CurrentComponent.LoadLengage();
+            CurrentComponent.LoadLanguage();
             Window.UpdateContent(CurrentComponent);
         }
         /// <summary>

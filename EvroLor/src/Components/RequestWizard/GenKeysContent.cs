@@ -55,7 +55,7 @@ namespace EvroLor.Components.RequestWizard
             InitializeComponent();
         }
 
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             // Text
             gen_key_text.Text = StringResources.gen_key_text;

@@ -40,7 +40,7 @@ namespace EvroLor.Components.RequestWizard
             InitializeComponent();
         }
 
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             // Label
             label_installCA.Text = StringResources.request_installCA;

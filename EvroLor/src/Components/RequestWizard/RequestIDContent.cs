@@ -34,7 +34,7 @@ namespace EvroLor.Components.RequestWizard
             InitializeComponent();
         }
 
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             // Label
             this.input_requestId.Label = StringResources.requestWizard_recuestID;

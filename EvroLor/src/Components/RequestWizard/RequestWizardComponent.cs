@@ -16,7 +16,7 @@ namespace EvroLor.Components.RequestWizard
             RequestWizardController.Instance.ShowCurrentStep();
         }
 
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             // btn_next gets its text per step in UpdateButton, not here.
             btn_previous.Text = StringResources.global_previous;

@@ -288,7 +288,7 @@ namespace EvroLor.Components.RequestWizard
             }
 
             this.CurrentComponent = this.Components[step];
-            this.CurrentComponent.LoadLengage();
+            this.CurrentComponent.LoadLanguage();
 
             Wizard.SuspendLayout();
             // Only one step component is hosted at a time. Clearing the controls detaches the

@@ -49,7 +49,7 @@ namespace EvroLor.Components.RequestWizard
 			}
 		}
 
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             reviewData_text.Text = StringResources.reviewData_text;
 

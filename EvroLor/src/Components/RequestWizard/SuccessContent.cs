@@ -29,7 +29,7 @@ namespace EvroLor.Components.RequestWizard
         /// <summary>
         /// success_saved starts empty and gets text only after a file has been written.
         /// </summary>
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             success_text1.Text = StringResources.success_text1;
             success_text3.Text = StringResources.success_text3;

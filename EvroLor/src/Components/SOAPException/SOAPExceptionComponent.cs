@@ -26,7 +26,7 @@ namespace EvroLor.Components.SOAPException
         /// Text is reassigned first, so repeated calls rebuild the text instead of appending to it.
         /// A blank line separates the error and support texts.
         /// </summary>
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             btn_end.Text = Resource.StringResources.btn_end;
             soapError_text.Text = Resource.StringResources.soapError_text;

@@ -21,7 +21,7 @@ namespace EvroLor.Components.Welcome
         /// <summary>
         /// Replaces the designer placeholder texts with resource strings.
         /// </summary>
-        public override void LoadLengage()
+        public override void LoadLanguage()
         {
             btn_begin.Text = Resource.StringResources.global_begin;
             welcome_text.Text = Resource.StringResources.welcome_text;

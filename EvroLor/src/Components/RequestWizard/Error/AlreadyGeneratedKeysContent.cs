@@ -28,7 +28,7 @@ namespace EvroLor.Components.RequestWizard.Error {
 			InitializeComponent();
 		}
 		#region Setters
-		public override void LoadLengage()
+		public override void LoadLanguage()
 		{
             // The message is followed by a blank line and the support text.
             alreadyGeneratedKeys_text.Text = EvroLor.Resource.StringResources.alreadyGeneratedKeys_text;

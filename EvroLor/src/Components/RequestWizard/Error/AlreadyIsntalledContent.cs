@@ -30,7 +30,7 @@ namespace EvroLor.Components.RequestWizard.Error {
 		/// <summary>
 		/// The message is followed by a blank line and the support text.
 		/// </summary>
-		public override void LoadLengage()
+		public override void LoadLanguage()
 		{
             alreadyIsntalled_text.Text = EvroLor.Resource.StringResources.alreadyIsntalled_text;
 			alreadyIsntalled_text.Text +="\r\n\r\n";

@@ -19,7 +19,7 @@ namespace EvroLor.Components.RequestWizard.Error {
 		/// <summary>
 		/// The message is followed by a blank line and the support text.
 		/// </summary>
-		public override void LoadLengage()
+		public override void LoadLanguage()
 		{
             timeout_text.Text = EvroLor.Resource.StringResources.timeout_text;
 			timeout_text.Text +="\r\n\r\n";

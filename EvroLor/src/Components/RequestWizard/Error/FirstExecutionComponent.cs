@@ -32,7 +32,7 @@ namespace EvroLor.Components.RequestWizard.Error
 		/// <summary>
 		/// Builds the screen text as two resource paragraphs separated by a blank line.
 		/// </summary>
-		public override void LoadLengage()
+		public override void LoadLanguage()
 		{
 			firstExecution_text.Text = StringResources.firstExecution_text1;
 			firstExecution_text.Text +="\r\n\r\n";

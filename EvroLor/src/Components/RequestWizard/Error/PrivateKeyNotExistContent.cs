@@ -16,7 +16,7 @@ namespace EvroLor.Components.RequestWizard.Error {
 		/// <summary>
 		/// The message is followed by a blank line and the support text.
 		/// </summary>
-		public override void LoadLengage()
+		public override void LoadLanguage()
 		{
 			privateKeyNotExist_text.Text = StringResources.privateKeyNotExist_text;
 			privateKeyNotExist_text.Text +="\r\n\r\n";
