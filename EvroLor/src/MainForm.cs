@@ -37,7 +37,7 @@ namespace EvroLor
         /// Shows the lock screen unless it is open and showing already; says whether it showed it. It is
         /// drawn before the step processes, as the step holds the window's thread.
         /// </summary>
-        internal bool StartLockScreen(Processiong lockScreen)
+        internal bool StartLockScreen(Processing lockScreen)
         {
             if (lockScreen.Visible && ComponentsController.Instance.CheckOpened(lockScreen))
             {
@@ -52,7 +52,7 @@ namespace EvroLor
         /// <summary>
         /// Hides the lock screen: it is shown again on the next step.
         /// </summary>
-        internal void EndLockScreen(Processiong lockScreen)
+        internal void EndLockScreen(Processing lockScreen)
         {
             lockScreen.Hide();
         }
@@ -60,7 +60,7 @@ namespace EvroLor
         /// <summary>
         /// Validates and processes the step while the lock screen shows.
         /// </summary>
-        internal void LockScreenWaitToProcessing(Processiong lockScreen, WizardProcessObserver handler)
+        internal void LockScreenWaitToProcessing(Processing lockScreen, WizardProcessObserver handler)
         {
             bool isWaiting = StartLockScreen(lockScreen);
             try

@@ -233,7 +233,7 @@ namespace Security.Tests {
         public void TheLockScreenShowsOnceAtATime() {
             Run(() => {
                 MainForm window = Start();
-                var lockScreen = new Processiong();
+                var lockScreen = new Processing();
                 Assert.True(window.StartLockScreen(lockScreen));
                 Assert.True(lockScreen.Visible);
                 Assert.False(window.StartLockScreen(lockScreen));

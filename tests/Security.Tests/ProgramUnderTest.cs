@@ -59,8 +59,8 @@ namespace Security.Tests {
             Renew<ComponentsController>();
             Renew<RequestWizardController>();
             Renew<RequestWizardModel>();
-            typeof(ComponentsController).GetField("PROCESSIONG_LOCK_DIALOG", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, new Lazy<Processiong>(() => new Processiong()));
+            typeof(ComponentsController).GetField("PROCESSING_LOCK_DIALOG", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, new Lazy<Processing>(() => new Processing()));
             var window = new MainForm();
             window.Show();
             Application.DoEvents();

@@ -33,9 +33,9 @@ namespace EvroLor.Components
         /// The lock dialog is shared by every lock and unlock call, so it must be the same object
         /// for start and end to match.
         /// </summary>
-        private static readonly Lazy<Processiong> PROCESSIONG_LOCK_DIALOG = new Lazy<Processiong>(() => { return new Processiong(); });
+        private static readonly Lazy<Processing> PROCESSING_LOCK_DIALOG = new Lazy<Processing>(() => { return new Processing(); });
 
-        private Processiong ProcessiongLockDialog { get { return PROCESSIONG_LOCK_DIALOG.Value; } }
+        private Processing ProcessingLockDialog { get { return PROCESSING_LOCK_DIALOG.Value; } }
 
 
         /// <summary>
@@ -177,17 +177,17 @@ namespace EvroLor.Components
 
         internal void LockScreenWaitToProcessing(WizardProcessObserver handler)
         {
-            Window.LockScreenWaitToProcessing(ProcessiongLockDialog, handler);
+            Window.LockScreenWaitToProcessing(ProcessingLockDialog, handler);
         }
 
         internal bool StartLockScreen()
         {
-            return Window.StartLockScreen(ProcessiongLockDialog);
+            return Window.StartLockScreen(ProcessingLockDialog);
         }
 
-        internal void EndlockScreen()
+        internal void EndLockScreen()
         {
-            Window.EndLockScreen(ProcessiongLockDialog);
+            Window.EndLockScreen(ProcessingLockDialog);
         }
 
         /// <summary>

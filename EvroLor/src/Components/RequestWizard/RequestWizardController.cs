@@ -209,7 +209,7 @@ namespace EvroLor.Components.RequestWizard
                 // The lock screen is released only if StartLockScreen reported taking it. The
                 // finally releases it even when Process throws.
                 if (isWaiting)
-                    ComponentsController.Instance.EndlockScreen();
+                    ComponentsController.Instance.EndLockScreen();
             }
 
             // Se actualiza el foco al componente actual

@@ -1,6 +1,6 @@
 namespace EvroLor.Components.Utilities
 {
-    partial class Processiong
+    partial class Processing
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -15,7 +15,7 @@ namespace EvroLor.Components.Utilities
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Processiong));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Processing));
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.label_processing = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -45,7 +45,7 @@ namespace EvroLor.Components.Utilities
             this.label_processing.UseCompatibleTextRendering = true;
             this.label_processing.UseWaitCursor = true;
             // 
-            // Processiong
+            // Processing
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
@@ -57,7 +57,7 @@ namespace EvroLor.Components.Utilities
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Processiong";
+            this.Name = "Processing";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -8,9 +8,9 @@ using EvroLor.ControlTemplate;
 
 namespace EvroLor.Components.Utilities
 {
-       public partial class Processiong : System.Windows.Forms.Form
+       public partial class Processing : System.Windows.Forms.Form
     {
-        public Processiong()
+        public Processing()
         {
             InitializeComponent();
         }
