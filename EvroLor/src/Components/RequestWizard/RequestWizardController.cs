@@ -309,7 +309,7 @@ namespace EvroLor.Components.RequestWizard
 
         internal void InstallResponse(String requestId, RequestWizardSteps successStep = RequestWizardSteps.SUCCESS, 
             RequestWizardSteps errorTimeoutStep = RequestWizardSteps.ERROR_TIMEOUT, 
-            RequestWizardSteps alreadyIsntalled = RequestWizardSteps.ALREADY_ISNTALLED, 
+            RequestWizardSteps alreadyInstalled = RequestWizardSteps.ALREADY_ISNTALLED, 
             RequestWizardSteps privateKeyNotExist = RequestWizardSteps.PRIVATE_KEY_NOT_EXIST) {
             EvroLorProxy.proxy.EvroLorWSProxy proxyWS = EvroLorProxy.proxy.EvroLorWSProxy.Instance;
             RequestWizardModel model = RequestWizardModel.Instance;
@@ -343,7 +343,7 @@ namespace EvroLor.Components.RequestWizard
                 catch (CertificateAlreadyInstalledException e)
                 {
                     LOGGER.Error(e.Message, e);
-                    RequestWizardController.Instance.CurrentStep = alreadyIsntalled;
+                    RequestWizardController.Instance.CurrentStep = alreadyInstalled;
                 }
                 catch (CertificateRequestNotExistException e)
                 {

@@ -21,7 +21,7 @@ namespace EvroLor.Components.RequestWizard
         SUCCESS,
         [ClassValue(typeof(ErrorTimeOutContent))]
         ERROR_TIMEOUT,
-        [ClassValue(typeof(AlreadyIsntalledContent))]
+        [ClassValue(typeof(AlreadyInstalledContent))]
         ALREADY_ISNTALLED,
         [ClassValue(typeof(PrivateKeyNotExistContent))]
         PRIVATE_KEY_NOT_EXIST,

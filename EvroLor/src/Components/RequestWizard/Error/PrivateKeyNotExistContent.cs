@@ -65,11 +65,11 @@ namespace EvroLor.Components.RequestWizard.Error {
 			// privateKeyNotExist_text
 			// 
 			this.privateKeyNotExist_text.Location = new System.Drawing.Point(0, 0);
-			this.privateKeyNotExist_text.Name = "alreadyIsntalled_text";
+			this.privateKeyNotExist_text.Name = "privateKeyNotExist_text";
 			this.privateKeyNotExist_text.SelectionAlignment = EvroLor.ControlTemplate.TextAlign.Justify;
 			this.privateKeyNotExist_text.Size = new System.Drawing.Size(703, 446);
 			this.privateKeyNotExist_text.TabIndex = 0;
-			this.privateKeyNotExist_text.Text = "alreadyIsntalled_text";
+			this.privateKeyNotExist_text.Text = "privateKeyNotExist_text";
 			this.privateKeyNotExist_text.Font = EvroLor.ControlTemplate.Utility.ParagraphFont();
 			this.privateKeyNotExist_text.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
 			this.privateKeyNotExist_text.ReadOnly = true;
@@ -80,7 +80,7 @@ namespace EvroLor.Components.RequestWizard.Error {
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.privateKeyNotExist_text);
-			this.Name = "AlreadyIsntalledContent";
+			this.Name = "PrivateKeyNotExistContent";
 			this.Size = new System.Drawing.Size(783, 446);
 			this.ResumeLayout(false);
 		}

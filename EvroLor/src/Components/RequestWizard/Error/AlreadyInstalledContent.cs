@@ -18,11 +18,11 @@ namespace EvroLor.Components.RequestWizard.Error {
 	/// <summary>
 	/// Informational screen only. It has no observer hooks, so it triggers no processing.
 	/// </summary>
-	public class AlreadyIsntalledContent : BaseComponent {
+	public class AlreadyInstalledContent : BaseComponent {
 		private System.ComponentModel.IContainer components;
-        private EvroLor.ControlTemplate.AdvRichTextBox alreadyIsntalled_text;
+        private EvroLor.ControlTemplate.AdvRichTextBox alreadyInstalled_text;
 
-		public AlreadyIsntalledContent() {
+		public AlreadyInstalledContent() {
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 		}
@@ -32,9 +32,9 @@ namespace EvroLor.Components.RequestWizard.Error {
 		/// </summary>
 		public override void LoadLanguage()
 		{
-            alreadyIsntalled_text.Text = EvroLor.Resource.StringResources.alreadyIsntalled_text;
-			alreadyIsntalled_text.Text +="\r\n\r\n";
-			alreadyIsntalled_text.Text += EvroLor.Resource.StringResources.tallaro_tecnical_support;
+            alreadyInstalled_text.Text = EvroLor.Resource.StringResources.alreadyIsntalled_text;
+			alreadyInstalled_text.Text +="\r\n\r\n";
+			alreadyInstalled_text.Text += EvroLor.Resource.StringResources.tallaro_tecnical_support;
 		}
 		#endregion
 
@@ -43,12 +43,12 @@ namespace EvroLor.Components.RequestWizard.Error {
 		/// </summary>
 		protected override void OnLoad(EventArgs e) {
 			base.OnLoad (e);
-			Size size = alreadyIsntalled_text.Size;
+			Size size = alreadyInstalled_text.Size;
 			int x = (this.Width - size.Width)/2;
 			int y = (this.Height - size.Height)/2;
-			alreadyIsntalled_text.Location = new Point(x,y);
-			alreadyIsntalled_text.BackColor = this.BackColor;
-			EvroLor.ControlTemplate.Utility.Justify(alreadyIsntalled_text);
+			alreadyInstalled_text.Location = new Point(x,y);
+			alreadyInstalled_text.BackColor = this.BackColor;
+			EvroLor.ControlTemplate.Utility.Justify(alreadyInstalled_text);
 		}
 
 		/// <summary> 
@@ -73,28 +73,28 @@ namespace EvroLor.Components.RequestWizard.Error {
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.alreadyIsntalled_text = new EvroLor.ControlTemplate.AdvRichTextBox();
+			this.alreadyInstalled_text = new EvroLor.ControlTemplate.AdvRichTextBox();
 			this.SuspendLayout();
 			// 
-			// alreadyIsntalled_text
+			// alreadyInstalled_text
 			// 
-			this.alreadyIsntalled_text.Location = new System.Drawing.Point(0, 0);
-			this.alreadyIsntalled_text.Name = "alreadyIsntalled_text";
-			this.alreadyIsntalled_text.SelectionAlignment = EvroLor.ControlTemplate.TextAlign.Justify;
-			this.alreadyIsntalled_text.Size = new System.Drawing.Size(703, 180);
-			this.alreadyIsntalled_text.TabIndex = 0;
-			this.alreadyIsntalled_text.Text = "alreadyIsntalled_text";
-			this.alreadyIsntalled_text.Font = EvroLor.ControlTemplate.Utility.ParagraphFont();
-			this.alreadyIsntalled_text.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
-			this.alreadyIsntalled_text.ReadOnly = true;
-			this.alreadyIsntalled_text.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.alreadyInstalled_text.Location = new System.Drawing.Point(0, 0);
+			this.alreadyInstalled_text.Name = "alreadyInstalled_text";
+			this.alreadyInstalled_text.SelectionAlignment = EvroLor.ControlTemplate.TextAlign.Justify;
+			this.alreadyInstalled_text.Size = new System.Drawing.Size(703, 180);
+			this.alreadyInstalled_text.TabIndex = 0;
+			this.alreadyInstalled_text.Text = "alreadyInstalled_text";
+			this.alreadyInstalled_text.Font = EvroLor.ControlTemplate.Utility.ParagraphFont();
+			this.alreadyInstalled_text.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
+			this.alreadyInstalled_text.ReadOnly = true;
+			this.alreadyInstalled_text.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			// 
-			// AlreadyIsntalledContent
+			// AlreadyInstalledContent
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Controls.Add(this.alreadyIsntalled_text);
-			this.Name = "AlreadyIsntalledContent";
+			this.Controls.Add(this.alreadyInstalled_text);
+			this.Name = "AlreadyInstalledContent";
 			this.Size = new System.Drawing.Size(783, 446);
 			this.ResumeLayout(false);
 
