@@ -25,7 +25,7 @@ namespace EvroLor.Components
         private MainForm window;
         private BaseComponent currentComponent;
         private WelcomeComponent welcomePage;
-        private FirstExecutionComponent firstExecuiontPage;
+        private FirstExecutionComponent firstExecutionPage;
         private SOAPExceptionComponent soapExceptionPage;
         private RequestWizardComponent requestWizardPage;
 
@@ -68,11 +68,11 @@ namespace EvroLor.Components
         {
             get
             {
-                return firstExecuiontPage;
+                return firstExecutionPage;
             }
             set
             {
-                firstExecuiontPage = value;
+                firstExecutionPage = value;
             }
         }
 

@@ -32,7 +32,7 @@ namespace EvroLor.Components.RequestWizard
         /// Label of subject data
         /// </summary>
         private Label label_subject;
-        private OutputValue text_suject;
+        private OutputValue text_subject;
         /// <summary>
         /// Provider combobox
         /// </summary>
@@ -80,7 +80,7 @@ namespace EvroLor.Components.RequestWizard
             gen_key_end_text.Justify();
 
             // Subject
-            text_suject.Text = RequestWizardModel.Instance.CertificateRequest.Subject;
+            text_subject.Text = RequestWizardModel.Instance.CertificateRequest.Subject;
 
             RequestWizardController.Instance.LoadProvider();
 
@@ -161,7 +161,7 @@ namespace EvroLor.Components.RequestWizard
         private void InitializeComponent()
         {
             this.label_subject = new EvroLor.ControlTemplate.Label();
-            this.text_suject = new EvroLor.ControlTemplate.OutputValue();
+            this.text_subject = new EvroLor.ControlTemplate.OutputValue();
             this.label_provider = new EvroLor.ControlTemplate.Label();
             this.comboBox_provider = new EvroLor.ControlTemplate.ComboBox();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
@@ -173,28 +173,28 @@ namespace EvroLor.Components.RequestWizard
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // input_requestId_text
+            // gen_key_text
             // 
             this.gen_key_text.Location = new System.Drawing.Point(41, 3);
-            this.gen_key_text.Name = "input_requestId_text";
+            this.gen_key_text.Name = "gen_key_text";
             this.gen_key_text.SelectionAlignment = TextAlign.Justify;  
             this.gen_key_text.Size = new System.Drawing.Size(700, 110);
             this.gen_key_text.TabIndex = 1;
-            this.gen_key_text.Text = "input_requestId_text";
+            this.gen_key_text.Text = "gen_key_text";
             this.gen_key_text.ReadOnly = true;
             this.gen_key_text.ForeColor = Utility.TextColor();
             this.gen_key_text.Font = Utility.ParagraphFont();
             this.gen_key_text.BorderStyle = BorderStyle.None;
             // 
-            // input_requestId_end_text
+            // gen_key_end_text
             // 
             this.gen_key_end_text.Location = new System.Drawing.Point(41, 3);
-            this.gen_key_end_text.Name = "input_requestId_end_text";
+            this.gen_key_end_text.Name = "gen_key_end_text";
             this.gen_key_end_text.SelectionAlignment = TextAlign.Justify; 
             this.gen_key_end_text.Margin = new Padding(0, 50, 0, 0);
             this.gen_key_end_text.Size = new System.Drawing.Size(700, 30);
             this.gen_key_end_text.TabIndex = 1;
-            this.gen_key_end_text.Text = "input_requestId_end_text";
+            this.gen_key_end_text.Text = "gen_key_end_text";
             this.gen_key_end_text.ReadOnly = true;
             this.gen_key_end_text.ForeColor = Utility.TextColor();
             this.gen_key_end_text.Font = Utility.ParagraphFont();
@@ -209,13 +209,13 @@ namespace EvroLor.Components.RequestWizard
             this.label_subject.Size = new System.Drawing.Size(700, 48);
             this.label_subject.TabIndex = 0;
             // 
-            // text_suject
+            // text_subject
             // 
-            this.text_suject.Location = new System.Drawing.Point(0, 48);
-            this.text_suject.Name = "text_suject";
-            this.text_suject.Size = new System.Drawing.Size(700, 48);
-            this.text_suject.TabIndex = 2;
-            this.text_suject.Text = "text_suject";
+            this.text_subject.Location = new System.Drawing.Point(0, 48);
+            this.text_subject.Name = "text_subject";
+            this.text_subject.Size = new System.Drawing.Size(700, 48);
+            this.text_subject.TabIndex = 2;
+            this.text_subject.Text = "text_subject";
             // 
             // label_provider
             // 
@@ -246,7 +246,7 @@ namespace EvroLor.Components.RequestWizard
             // 
             this.flowLayoutPanel1.AutoSize = true;
             this.flowLayoutPanel1.Controls.Add(this.label_subject);
-            this.flowLayoutPanel1.Controls.Add(this.text_suject);
+            this.flowLayoutPanel1.Controls.Add(this.text_subject);
             this.flowLayoutPanel1.Controls.Add(this.panel1);
             this.flowLayoutPanel1.Controls.Add(this.error_errorBox);
             this.flowLayoutPanel1.Controls.Add(this.gen_key_end_text);

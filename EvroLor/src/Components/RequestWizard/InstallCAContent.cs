@@ -33,7 +33,7 @@ namespace EvroLor.Components.RequestWizard
         /// <summary>
         /// Titulo
         /// </summary>
-        private AdvRichTextBox instalCA_text;
+        private AdvRichTextBox installCA_text;
 
         public InstallCAContent()
         {
@@ -46,20 +46,20 @@ namespace EvroLor.Components.RequestWizard
             label_installCA.Text = StringResources.request_installCA;
 
             // Text
-            instalCA_text.Text = StringResources.instalCA_text;
+            installCA_text.Text = StringResources.instalCA_text;
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
 
-            System.Drawing.Size textSize = instalCA_text.Size;
+            System.Drawing.Size textSize = installCA_text.Size;
             int x = (this.Width - textSize.Width) / 2;
             int y = (this.Height - textSize.Height) / 2;
-            instalCA_text.Location = new System.Drawing.Point(x, y);
+            installCA_text.Location = new System.Drawing.Point(x, y);
 
-            instalCA_text.BackColor = this.BackColor;
-            instalCA_text.Justify();
+            installCA_text.BackColor = this.BackColor;
+            installCA_text.Justify();
         }
 
         protected void checkBox_installCA_OnClick(object sender, EventArgs e)
@@ -154,21 +154,21 @@ namespace EvroLor.Components.RequestWizard
         {
             this.label_installCA = new EvroLor.ControlTemplate.Label();
             this.checkBox_installCA = new EvroLor.ControlTemplate.CheckBox();
-            this.instalCA_text = new EvroLor.ControlTemplate.AdvRichTextBox();
+            this.installCA_text = new EvroLor.ControlTemplate.AdvRichTextBox();
             this.SuspendLayout();
             // 
-            // input_requestId_text
+            // installCA_text
             // 
-            this.instalCA_text.Location = new System.Drawing.Point(41, 153);
-            this.instalCA_text.Name = "input_requestId_text";
-            this.instalCA_text.SelectionAlignment = TextAlign.Justify; 
-            this.instalCA_text.Size = new System.Drawing.Size(600, 30);
-            this.instalCA_text.TabIndex = 1;
-            this.instalCA_text.Text = "input_requestId_text";
-            this.instalCA_text.ReadOnly = true;
-            this.instalCA_text.ForeColor = Utility.TextColor();
-            this.instalCA_text.Font = Utility.ParagraphFont();
-            this.instalCA_text.BorderStyle = BorderStyle.None;
+            this.installCA_text.Location = new System.Drawing.Point(41, 153);
+            this.installCA_text.Name = "installCA_text";
+            this.installCA_text.SelectionAlignment = TextAlign.Justify; 
+            this.installCA_text.Size = new System.Drawing.Size(600, 30);
+            this.installCA_text.TabIndex = 1;
+            this.installCA_text.Text = "installCA_text";
+            this.installCA_text.ReadOnly = true;
+            this.installCA_text.ForeColor = Utility.TextColor();
+            this.installCA_text.Font = Utility.ParagraphFont();
+            this.installCA_text.BorderStyle = BorderStyle.None;
             // 
             // label_installCA
             // 
@@ -196,7 +196,7 @@ namespace EvroLor.Components.RequestWizard
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.checkBox_installCA);
             this.Controls.Add(this.label_installCA);
-            this.Controls.Add(this.instalCA_text);
+            this.Controls.Add(this.installCA_text);
             this.Name = "InstallCAContent";
             this.Size = new System.Drawing.Size(783, 446);
             this.ResumeLayout(false);

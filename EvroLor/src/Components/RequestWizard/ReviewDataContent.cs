@@ -27,9 +27,9 @@ namespace EvroLor.Components.RequestWizard
 
 		private Panel PanelData { get; set; }
 
-		private bool ChangeRecuest { get; set; } = true;
+		private bool ChangeRequest { get; set; } = true;
 		
-		private long LasrRecuestId { get; set; } = -1;
+		private long LastRequestId { get; set; } = -1;
 
 		private Dictionary<String, bool> EnableFields 
 		{
@@ -38,11 +38,11 @@ namespace EvroLor.Components.RequestWizard
 				// The server call runs once per request change, not on every read. The cache is
 				// keyed on RequestWizardModel.RequestId, while the change check uses
 				// CertificateRequest.Id.
-				if (enableFields == null || ChangeRecuest)
+				if (enableFields == null || ChangeRequest)
                 {
 					EvroLorProxy.proxy.EvroLorWSProxy proxy = EvroLorProxy.proxy.EvroLorWSProxy.Instance;
 					enableFields = proxy.ShowFieldsByRequest(RequestWizardModel.Instance.RequestId);
-					ChangeRecuest = false;
+					ChangeRequest = false;
 				}
 
 				return enableFields;
@@ -56,11 +56,11 @@ namespace EvroLor.Components.RequestWizard
 			// The panel is rebuilt only when the request id differs from the last one shown. The
 			// initial -1 forces a build on the first load. Setting this flag also makes
 			// EnableFields ask the server again.
-			ChangeRecuest = RequestWizardModel.Instance.CertificateRequest.Id != LasrRecuestId;
+			ChangeRequest = RequestWizardModel.Instance.CertificateRequest.Id != LastRequestId;
 
-			if (ChangeRecuest)
+			if (ChangeRequest)
 			{
-				LasrRecuestId = RequestWizardModel.Instance.CertificateRequest.Id;
+				LastRequestId = RequestWizardModel.Instance.CertificateRequest.Id;
 
 				CreateOutputLabelAndValues();
 
@@ -110,14 +110,14 @@ namespace EvroLor.Components.RequestWizard
 			collections.Clear();
 
 			var margin = new Padding(0, 10, 0, 0);
-			var tmp = 0;
+			var top = 0;
 			foreach(var field in EnableFields.Keys)
             {
 				LOGGER.Info("Field: " + field);
 				LOGGER.Info("\tEnabled: " + EnableFields[field]);
 				if(EnableFields[field])
                 {
-					var field_name = FieldKeyTofieldName(field);
+					var field_name = FieldKeyToFieldName(field);
 					var outputLabelAndValues = new OutputLabelAndValue();
 
 					outputLabelAndValues.Label = GetCreateOutputLabel(field_name);
@@ -126,23 +126,23 @@ namespace EvroLor.Components.RequestWizard
 					LOGGER.Info("\tValue: " + outputLabelAndValues.Value);
 					
 					outputLabelAndValues.Margin = margin;
-					outputLabelAndValues.Location = new Point(0, tmp);
+					outputLabelAndValues.Location = new Point(0, top);
 
 					// Each row starts where the previous row's bottom margin ends.
-					tmp += (outputLabelAndValues.Margin.Top + outputLabelAndValues.Height + outputLabelAndValues.Margin.Bottom);
+					top += (outputLabelAndValues.Margin.Top + outputLabelAndValues.Height + outputLabelAndValues.Margin.Bottom);
 					collections.Add(outputLabelAndValues);
 				}
 				else
                 {
 					// Hidden fields are still resolved so that their values appear in the log.
-					var field_name = FieldKeyTofieldName(field);
+					var field_name = FieldKeyToFieldName(field);
 					var value = GetCreateOutputLabelAndValues(field_name);
 					LOGGER.Info("\tValue: " + value);
 				}
             }
         }
 
-		private string FieldKeyTofieldName(string fieldKey)
+		private string FieldKeyToFieldName(string fieldKey)
 		{
 			switch (fieldKey)
 			{
@@ -306,11 +306,11 @@ namespace EvroLor.Components.RequestWizard
 			this.SuspendLayout();
 
 			reviewData_text.Location = new Point(41, 3);
-			reviewData_text.Name = "input_requestId_text";
+			reviewData_text.Name = "reviewData_text";
 			reviewData_text.SelectionAlignment = TextAlign.Justify;
 			reviewData_text.Size = new Size(700, 200);
 			reviewData_text.TabIndex = 1;
-			reviewData_text.Text = "input_requestId_text";
+			reviewData_text.Text = "reviewData_text";
 			reviewData_text.ReadOnly = true;
 			reviewData_text.ForeColor = Utility.TextColor();
 			reviewData_text.Font = Utility.ParagraphFont();

@@ -96,18 +96,18 @@ namespace EvroLor.Components.RequestWizard.Utilities
 		}
 
 		private void btn_accept_Click(object sender, System.EventArgs e) {
-                string a = password.Value;
-                string b = confirm_password.Value;
+                string passwordText = password.Value;
+                string confirmText = confirm_password.Value;
                 // Null or whitespace-only input is rejected. Both fields keep their text here, and
                 // every error is shown under confirm_password.
-                if (a == null || a.Trim().Equals("")) {
+                if (passwordText == null || passwordText.Trim().Equals("")) {
                     confirm_password.ErrorMsg = EvroLor.Resource.StringResources.passwd_not_empty;
                     confirm_password.ShowError = true;
                     return;
                 }
                 // The length counts untrimmed characters, spaces included, so 33 characters fail.
                 // Both fields are cleared and focus returns to the first.
-                if(a.Length > MAX_PASSWORD_LENGTH) {
+                if(passwordText.Length > MAX_PASSWORD_LENGTH) {
                     confirm_password.ErrorMsg = string.Format(EvroLor.Resource.StringResources.password_too_long, MAX_PASSWORD_LENGTH);
 				    confirm_password.ShowError = true;
                     password.Value = "";
@@ -116,7 +116,7 @@ namespace EvroLor.Components.RequestWizard.Utilities
 			        return;
                 }
 			    // Ordinal, case-sensitive comparison.
-			    if (!a.Equals(b)) {
+			    if (!passwordText.Equals(confirmText)) {
 				    confirm_password.ErrorMsg = EvroLor.Resource.StringResources.passwd_not_match;
 				    confirm_password.ShowError = true;
 				    password.Value = "";
