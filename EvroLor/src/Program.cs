@@ -22,8 +22,7 @@ namespace EvroLor
             // Settings must load first: the logger configuration below is read from them.
             Config.Instance.Init();
 
-            var config = Config.Instance.LoggerConfig;
-            LoggerFactory.Instance.Configure(config);
+            LoggerFactory.Instance.Configure(Config.Instance.LoggerConfig);
             LOGGER = LoggerFactory.Instance.GetLogger(typeof(Program));
 
             LOGGER.Info("Begin program: " + Application.ProductName + " " + Application.ProductVersion, null);

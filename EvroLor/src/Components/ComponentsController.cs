@@ -171,7 +171,7 @@ namespace EvroLor.Components
         /// </summary>
         private void SetDefaultProperties(BaseComponent content)
         {
-            content.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom );
+            content.Anchor = AnchorStyles.Top | AnchorStyles.Bottom;
             content.Location = new Point(0, 0);
         }
 

@@ -65,8 +65,7 @@ namespace EvroLor.Components.RequestWizard
                 RequestWizardModel.Instance.RequestId = this.input_requestId.Value;
 
                 LOGGER.Info("Request ID: " + RequestWizardModel.Instance.RequestId);
-                CertificateRequest certificateRequest = EvroLorProxy.proxy.EvroLorWSProxy.Instance.GetCertificateRequest(RequestWizardModel.Instance.RequestId);
-                RequestWizardModel.Instance.CertificateRequest = certificateRequest;
+                RequestWizardModel.Instance.CertificateRequest = EvroLorProxy.proxy.EvroLorWSProxy.Instance.GetCertificateRequest(RequestWizardModel.Instance.RequestId);
 
                 RequestWizardController.Instance.CurrentStep = RequestWizardSteps.REVIEW_DATA;
 

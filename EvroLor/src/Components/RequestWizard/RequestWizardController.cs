@@ -321,9 +321,9 @@ namespace EvroLor.Components.RequestWizard
                     LOGGER.Info("Get certificate for request:" + requestId);
                     System.Security.Cryptography.X509Certificates.X509Certificate2 cert = proxyWS.GetCertificate(requestId);
                     String strCert = cm.CertificateToPEM(cert);
-                    LOGGER.Info($"Installing certificate responce.");
+                    LOGGER.Info("Installing certificate responce.");
                     cm.InstallResponse(strCert, InstallResponseRestrictionFlags.AllowUntrustedCertificate, EncodingType.XCN_CRYPT_STRING_BASE64_ANY);
-                    LOGGER.Info($"Installed certificate responce.");
+                    LOGGER.Info("Installed certificate responce.");
 
                     // The step is set on the shared singleton and not on this. Callers must call
                     // ShowCurrentStep afterwards, because nothing here redraws the wizard.

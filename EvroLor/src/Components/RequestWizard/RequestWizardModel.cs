@@ -45,7 +45,6 @@ namespace EvroLor.Components.RequestWizard
         public List<ComboBoxItem> GetProviderList()
         {
             List<ComboBoxItem> combo = new List<ComboBoxItem>();
-            ComboBoxItem item = new ComboBoxItem();
             // Only local RSA_FULL providers whose name is also a key in EnableProviders are
             // offered. The combo text comes from the service's DisplayName, and the value holds
             // the local ProviderInfo.
@@ -60,9 +59,8 @@ namespace EvroLor.Components.RequestWizard
                     if (EnableProviders.ContainsKey(pi.Name))
                     {
                         // Ok se puede usar este proveedor
-                        String proveedor = pi.Name;
-                        CryptoProvider provider = EnableProviders[proveedor];
-                        item = new ComboBoxItem();
+                        CryptoProvider provider = EnableProviders[pi.Name];
+                        ComboBoxItem item = new ComboBoxItem();
                         item.Name = provider.DisplayName;
                         item.Value = pi;
                         combo.Add(item);

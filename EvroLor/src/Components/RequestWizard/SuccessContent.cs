@@ -79,10 +79,9 @@ namespace EvroLor.Components.RequestWizard
         private void btn_download_Click(object sender, EventArgs e)
         {
             X509Certificate2 certificate = RequestWizardModel.Instance.Certificate;
-            string name = GetFileName(certificate); 
 
             using SaveFileDialog saveFileDialog = new SaveFileDialog();
-            saveFileDialog.FileName = name;
+            saveFileDialog.FileName = GetFileName(certificate);
             saveFileDialog.AddExtension = true;
             saveFileDialog.CheckFileExists = false;
             saveFileDialog.CheckPathExists = true;

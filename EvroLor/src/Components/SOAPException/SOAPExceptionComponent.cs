@@ -38,16 +38,16 @@ namespace EvroLor.Components.SOAPException
         {
             //POSICIONA BOTON
             Size buttonSize = this.btn_end.DrawSize;
-            float x_btn = (this.Width - buttonSize.Width) / 2;
-            float y_btn = this.Height - buttonSize.Height;
-            this.btn_end.Location = new Point((int)x_btn, (int)y_btn);
+            int x_btn = (this.Width - buttonSize.Width) / 2;
+            int y_btn = this.Height - buttonSize.Height;
+            this.btn_end.Location = new Point(x_btn, y_btn);
 
             //POSICIONA TEXTO
             Size textSize = this.soapError_text.Size;
             // With the 700x150 box on 783x565, the text lands at (41, 207).
-            float x_text = (this.Width - textSize.Width) / 2;
-            float y_text = (this.Height - textSize.Height) / 2;
-            this.soapError_text.Location = new Point((int)x_text, (int)y_text);
+            int x_text = (this.Width - textSize.Width) / 2;
+            int y_text = (this.Height - textSize.Height) / 2;
+            this.soapError_text.Location = new Point(x_text, y_text);
 
             //SETEA COLOR DE FONDO
             this.soapError_text.BackColor = this.BackColor;

@@ -31,19 +31,19 @@ namespace EvroLor.Components.Welcome
         {
             //POSICIONA BOTON
             Size buttonSize = this.btn_begin.DrawSize;
-            // Integer division happens before the float cast. The button is centered horizontally,
+            // The button is centered horizontally,
             // with its bottom edge flush with the component's bottom.
-            float x_btn = (this.Width - buttonSize.Width) / 2;
-            float y_btn = this.Height - buttonSize.Height;
-            this.btn_begin.Location = new Point((int)x_btn, (int)y_btn);
+            int x_btn = (this.Width - buttonSize.Width) / 2;
+            int y_btn = this.Height - buttonSize.Height;
+            this.btn_begin.Location = new Point(x_btn, y_btn);
 
             //POSICIONA TEXTO
             Size textSize = this.welcome_text.Size;
             // This overrides the designer location. With 783x565 and the 700x100 box, the text
             // lands at (83/2, 465/2) = (41, 232).
-            float x_text = (this.Width - textSize.Width) / 2;
-            float y_text = (this.Height - textSize.Height) / 2;
-            this.welcome_text.Location = new Point((int)x_text, (int)y_text);
+            int x_text = (this.Width - textSize.Width) / 2;
+            int y_text = (this.Height - textSize.Height) / 2;
+            this.welcome_text.Location = new Point(x_text, y_text);
 
             //SETEA COLOR DE FONDO
             this.welcome_text.BackColor = this.BackColor;
