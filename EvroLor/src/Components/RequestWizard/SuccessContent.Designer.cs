@@ -28,7 +28,7 @@ namespace EvroLor.Components.RequestWizard
             // 
             this.success_text1.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.success_text1.Font = new System.Drawing.Font("Calibri", 14F);
-            this.success_text1.ForeColor = System.Drawing.Color.FromArgb(0, 33, 133);
+            this.success_text1.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
             this.success_text1.Location = new System.Drawing.Point(3, 3);
             this.success_text1.Name = "success_text1";
             this.success_text1.ReadOnly = true;
@@ -41,7 +41,7 @@ namespace EvroLor.Components.RequestWizard
             // 
             this.success_text3.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.success_text3.Font = new System.Drawing.Font("Calibri", 14F);
-            this.success_text3.ForeColor = System.Drawing.Color.FromArgb(0, 33, 133);
+            this.success_text3.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
             this.success_text3.Location = new System.Drawing.Point(3, 175);
             this.success_text3.Name = "success_text3";
             this.success_text3.ReadOnly = true;
@@ -54,7 +54,7 @@ namespace EvroLor.Components.RequestWizard
             // 
             this.success_text4.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.success_text4.Font = new System.Drawing.Font("Calibri", 14F);
-            this.success_text4.ForeColor = System.Drawing.Color.FromArgb(0, 33, 133);
+            this.success_text4.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
             this.success_text4.Location = new System.Drawing.Point(3, 346);
             this.success_text4.Name = "success_text4";
             this.success_text4.ReadOnly = true;
@@ -67,7 +67,7 @@ namespace EvroLor.Components.RequestWizard
             // 
             this.success_saved.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.success_saved.Font = new System.Drawing.Font("Calibri", 10F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
-            this.success_saved.ForeColor = System.Drawing.Color.FromArgb(0, 33, 133);
+            this.success_saved.ForeColor = EvroLor.ControlTemplate.Utility.TextColor();
             this.success_saved.Location = new System.Drawing.Point(3, 320);
             this.success_saved.Name = "success_saved";
             this.success_saved.ReadOnly = true;
@@ -78,10 +78,10 @@ namespace EvroLor.Components.RequestWizard
             // 
             // btn_download
             // 
-            this.btn_download.BackColor = System.Drawing.Color.FromArgb(237, 172, 10);
+            this.btn_download.BackColor = EvroLor.ControlTemplate.Utility.BtnControlsBackgroundColor();
             this.btn_download.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btn_download.Font = new System.Drawing.Font("Calibri", 14F);
-            this.btn_download.ForeColor = System.Drawing.Color.FromArgb(255, 255, 255);
+            this.btn_download.ForeColor = EvroLor.ControlTemplate.Utility.BtnFrontColor();
             this.btn_download.InternalText = "btn_download";
             this.btn_download.Location = new System.Drawing.Point(0, 263);
             this.btn_download.Margin = new System.Windows.Forms.Padding(0, 5, 0, 5);
