@@ -21,7 +21,7 @@ namespace EvroLor.ControlTemplate
             Controls.Add(value);
         }
 
-        public new string Label { get { return label.Text; } set { label.Text = value; } }
+        public string Label { get { return label.Text; } set { label.Text = value; } }
         public FontAwesomeIcons Icon { get { return label.Icon; } set { label.Icon = value; } }
         public string Value { get { return value.Text; } set { this.value.Text = value; } }
     }
@@ -50,7 +50,7 @@ namespace EvroLor.ControlTemplate
             SetSize(700, 48);
         }
 
-        public new string Label { get { return label.Text; } set { label.Text = value; } }
+        public string Label { get { return label.Text; } set { label.Text = value; } }
         public FontAwesomeIcons Icon { get { return label.Icon; } set { label.Icon = value; } }
         public string Value { get { return data.Text; } set { data.Text = value; } }
         public char PasswordChar { get { return data.PasswordChar; } set { data.PasswordChar = value; } }

@@ -54,7 +54,7 @@ namespace EvroLor.Components.SOAPException
             this.btn_end.Name = "btn_begin";
             this.btn_end.TabIndex = 2;
             this.btn_end.Text = "btn_begin";
-            this.btn_end.Click += new System.EventHandler(this.btn_begin_Click);
+            this.btn_end.Click += new System.EventHandler(this.btn_end_Click);
             // 
             // logo_id
             // 

@@ -14,10 +14,7 @@ namespace EvroLor.Components.SOAPException
             InitializeComponent();
         }
 
-        /// <summary>
-        /// Wired to btn_end despite its name.
-        /// </summary>
-        private void btn_begin_Click(object sender, EventArgs e)
+        private void btn_end_Click(object sender, EventArgs e)
         {
             ComponentsController.Instance.Exit();
         }
