@@ -122,7 +122,7 @@ namespace EvroLor.Components.RequestWizard
 
 					outputLabelAndValues.Label = GetCreateOutputLabel(field_name);
 					outputLabelAndValues.Icon = GetCreateOutputLabelIcon(field_name);
-					outputLabelAndValues.Value = GetCreateOutputLabelAndValues(field_name);
+					outputLabelAndValues.Value = GetCreateOutputValue(field_name);
 					LOGGER.Info("\tValue: " + outputLabelAndValues.Value);
 					
 					outputLabelAndValues.Margin = margin;
@@ -136,7 +136,7 @@ namespace EvroLor.Components.RequestWizard
                 {
 					// Hidden fields are still resolved so that their values appear in the log.
 					var field_name = FieldKeyToFieldName(field);
-					var value = GetCreateOutputLabelAndValues(field_name);
+					var value = GetCreateOutputValue(field_name);
 					LOGGER.Info("\tValue: " + value);
 				}
             }
@@ -189,7 +189,7 @@ namespace EvroLor.Components.RequestWizard
 			}
 		}
 
-		private string GetCreateOutputLabelAndValues(string field)
+		private string GetCreateOutputValue(string field)
 		{
 			var obj = RequestWizardModel.Instance.CertificateRequest;
 			if (obj == null)
